@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class LTRotateAnima : LTAnimation {
+
+    public Vector3 direct = new Vector3(0, 0, 1);
+
+	public float rotateAngle;
+	public float startSpeed;
+	public float accelerate;
+
+	private float mDeltaTime;
+
+	private float mCurSpeed;
+	private float mCurAngle;
+
+	#region override
+    protected override void onUpdate(float deltaTime)
+	{
+		mDeltaTime = Time.deltaTime;
+
+		mCurSpeed += accelerate * mDeltaTime;
+		mCurAngle += mCurSpeed * mDeltaTime;
+
+        if (Mathf.Abs(mCurAngle) > rotateAngle)
+        {
+            mCurAngle = rotateAngle;
+        }
+        target.transform.localEulerAngles = mCurAngle * direct;
+
+        if (mCurAngle >= rotateAngle)
+        {
+            stop();
+        }
+	}
+
+
+    protected override void onAnimaStart()
+    {
+        base.onAnimaStart();
+
+        if (mStatus == AnimaStatus.INTRO)
+        {
+			mCurSpeed = startSpeed;
+        }else if(mStatus == AnimaStatus.OUTRO){
+			mCurSpeed *= -1;
+		}
+		mCurAngle = 0;
+    }
+
+    public override LTAnimation.AnimaType getAnimaType()
+    {
+        return AnimaType.SCALE;
+    }
+    #endregion
+}
