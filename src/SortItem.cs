@@ -4,6 +4,14 @@
  */
 using UnityEngine;
 
+public enum SortDirect
+{
+    BottomToTop,
+    TopToBottm,
+    LeftToRight,
+    RightToLeft
+}
+
 public class SortItem : System.IComparable<SortItem>
 {
     public int index = 0;

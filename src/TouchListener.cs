@@ -6,6 +6,8 @@
  */
 using UnityEngine;
 
+public delegate void OnSliderEvent(bool left);
+
 public class TouchListener : MonoBehaviour
 {
 
