@@ -136,12 +136,6 @@ public class LTTextSlideIn : MonoBehaviour
         {
             startIntro();
         }
-        else
-        {
-            // Stays disabled so Update does nothing until startIntro or startOutro turns it back
-            // on.
-            enabled = false;
-        }
 
     }
 
