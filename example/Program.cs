@@ -43,7 +43,7 @@ while ((slide.mStatus != LTAnimation.AnimaStatus.SHOW || fade.mStatus != LTAnima
     frame++;
     if (frame % 5 == 0)
     {
-        Console.WriteLine($"frame {frame,3}: position {picture.transform.localPosition}, alpha {image.color.a:F2}");
+        Console.WriteLine($"frame {frame,3}: position {picture.transform.localPosition}, alpha {image.canvasRenderer.GetAlpha():F2}");
     }
 }
-Console.WriteLine($"frame {frame,3}: slide {slide.mStatus} at {picture.transform.localPosition}, fade {fade.mStatus} at alpha {image.color.a:F2}");
+Console.WriteLine($"frame {frame,3}: slide {slide.mStatus} at {picture.transform.localPosition}, fade {fade.mStatus} at alpha {image.canvasRenderer.GetAlpha():F2}");

@@ -30,14 +30,14 @@ public class CardAnima : LTAnimation {
 	{
 		mDeltaTime = Time.deltaTime;
 
-		mCurSpeed += accelerate * mDeltaTime;
+		mCurSpeed += (mStatus == AnimaStatus.OUTRO ? -accelerate : accelerate) * mDeltaTime;
 		mCurAngle += mCurSpeed * mDeltaTime;
 
         tempAngle = Mathf.Abs(mCurAngle);
 
         if (tempAngle > rotateAngle)
         {
-            mCurAngle = rotateAngle;
+            mCurAngle = Mathf.Sign(mCurAngle) * rotateAngle;
             if (mHalfEvent != null) {
                 mHalfEvent(2);
             }
@@ -46,7 +46,7 @@ public class CardAnima : LTAnimation {
         {
             if (tempAngle >= rotateAngle / 2)
             {
-                mCurAngle = rotateAngle / 2;
+                mCurAngle = Mathf.Sign(mCurAngle) * rotateAngle / 2;
                 if (mHalfEvent != null) {
                     mHalfEvent(1);
                 }
@@ -55,7 +55,7 @@ public class CardAnima : LTAnimation {
         }
         target.transform.localEulerAngles = mCurAngle * direct;
 
-        if (mCurAngle >= rotateAngle)
+        if (Mathf.Abs(mCurAngle) >= rotateAngle)
         {
             stop();
         }
@@ -71,7 +71,7 @@ public class CardAnima : LTAnimation {
         {
 			mCurSpeed = startSpeed;
         }else if(mStatus == AnimaStatus.OUTRO){
-			mCurSpeed *= -1;
+			mCurSpeed = -startSpeed;
 		}
         temp = false;
 		mCurAngle = 0;

@@ -29,7 +29,7 @@ public class LTAlphaAnima : LTAnimation {
         }else if(mStatus == AnimaStatus.OUTRO){
 			oriAlpha = endAlpha;
 			destAlpha = startAlpha;
-			speed *= -1;
+			speed = -startSpeed;
 		}
         maxAlpha = Mathf.Max(oriAlpha, destAlpha);
         minAlpha = Mathf.Min(oriAlpha, destAlpha);
@@ -56,8 +56,8 @@ public class LTAlphaAnima : LTAnimation {
 	{
 		mDeltaTime = Time.deltaTime;
 
-		speed += accelerate * mDeltaTime;
-		mCurAlpha = widget.color.a;
+		speed += (mStatus == AnimaStatus.OUTRO ? -accelerate : accelerate) * mDeltaTime;
+		mCurAlpha = widget.canvasRenderer.GetAlpha();
 
 		mCurAlpha += mDeltaTime * speed;
 		widget.CrossFadeAlpha(mCurAlpha, 0, true);

@@ -18,16 +18,16 @@ public class LTRotateAnima : LTAnimation {
 	{
 		mDeltaTime = Time.deltaTime;
 
-		mCurSpeed += accelerate * mDeltaTime;
+		mCurSpeed += (mStatus == AnimaStatus.OUTRO ? -accelerate : accelerate) * mDeltaTime;
 		mCurAngle += mCurSpeed * mDeltaTime;
 
         if (Mathf.Abs(mCurAngle) > rotateAngle)
         {
-            mCurAngle = rotateAngle;
+            mCurAngle = Mathf.Sign(mCurAngle) * rotateAngle;
         }
         target.transform.localEulerAngles = mCurAngle * direct;
 
-        if (mCurAngle >= rotateAngle)
+        if (Mathf.Abs(mCurAngle) >= rotateAngle)
         {
             stop();
         }
@@ -42,7 +42,7 @@ public class LTRotateAnima : LTAnimation {
         {
 			mCurSpeed = startSpeed;
         }else if(mStatus == AnimaStatus.OUTRO){
-			mCurSpeed *= -1;
+			mCurSpeed = -startSpeed;
 		}
 		mCurAngle = 0;
     }

@@ -30,7 +30,7 @@ public class LTRotateGUI : MonoBehaviour {
     /// </summary>
 	public void RotateTo(float angle)
 	{
-        RotateTo(angle, Speed);
+        RotateTo(angle, origSpeed);
 	}
     /// <summary>
 	/// 旋转到指定角度(附带旋转速度)

@@ -25,7 +25,7 @@ public class LTRotateRevertAnima : LTAnimation
     protected override void onUpdate(float deltaTime)
     {
         mDeltaTime = Time.deltaTime;
-        mCurSpeed += accelerate * mDeltaTime;
+        mCurSpeed += (mStatus == AnimaStatus.OUTRO ? -accelerate : accelerate) * mDeltaTime;
         mCurAngle += mCurSpeed * mDeltaTime;
 
         if (mCurAngle > endAngle)

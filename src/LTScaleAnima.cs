@@ -36,7 +36,7 @@ public class LTScaleAnima : LTAnimation
 		this.accelerate = accelerate;
 
 		this.distance = (endScale - startScale).sqrMagnitude;
-		this.limit = (this.destScale - this.oriScale).sqrMagnitude / limitRate;
+		this.limit = (this.endScale - this.startScale).sqrMagnitude / limitRate;
 	}
 
     protected override void onAnimaStart()

@@ -51,6 +51,7 @@ public class LTScaleBoundAnima : LTAnimation
         base.onAnimaStart();
 
         power = 1;
+        upper = true;
 
         if (mStatus == AnimaStatus.INTRO)
         {

@@ -54,12 +54,12 @@ public class LTSlideScaleAnima : LTSlideAnima2
 
     protected override void onUpdate(float deltaTime)
     {
-        rate = (mCurPos - oriPos).sqrMagnitude / distance;
+        rate = Mathf.Sqrt((mCurPos - oriPos).sqrMagnitude / distance);
         if (revertProgress > 0)
         {
             if (rate >= revertProgress)
             {
-                mTrans.localScale = Vector3.Lerp(destScale, oriScale, 1 - (1 - rate) / revertProgress);
+                mTrans.localScale = Vector3.Lerp(destScale, oriScale, (rate - revertProgress) / (1 - revertProgress));
             }
             else
             {

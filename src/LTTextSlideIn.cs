@@ -182,9 +182,9 @@ public class LTTextSlideIn : MonoBehaviour
         float scale;
         if (mSlideMode == SLIDEMODE.TIME)
         {
-            // Speed grows by the factor 1 + slideAcceleration on every frame, so progress depends
-            // on the frame count as well as on elapsed time.
-            speed = speed * (1 + slideAcceleration);
+            // Speed grows by slideAcceleration each second, from startSpeed to maxSpeed at
+            // timeCount.
+            speed = speed + slideAcceleration * deltaT;
             scale = speed * deltaTime / timeCount;
         }
         else
@@ -198,7 +198,6 @@ public class LTTextSlideIn : MonoBehaviour
         pos = Vector3.Lerp(oriPos, destPos, scale);
         alpha = Mathf.Lerp(oriAlpha, destAlpha, scale);
 
-        // Abs is used because the outro starts TIME mode with a negative speed.
         if (Mathf.Abs(scale) >= 1f)
         {
             transform.localPosition = destPos;
@@ -258,7 +257,7 @@ public class LTTextSlideIn : MonoBehaviour
         oriPos = endPos;
         oriAlpha = endAlpha;
 
-        speed = -maxSpeed;
+        speed = startSpeed;
         different = destPos - oriPos;
         transform.localPosition = oriPos;
         if (widget != null)

@@ -26,7 +26,7 @@ public class SortItem : System.IComparable<SortItem>
 
     public int CompareTo(SortItem item)
     {
-        // Only this item's dirct is read. Equal coordinates return 1 rather than 0. For
+        // Only this item's dirct is read. Equal coordinates return 0. For
         // TopToBottm, y 50 against y 10 gives −1, so the higher item comes first.
         switch (dirct)
         {
@@ -34,22 +34,22 @@ public class SortItem : System.IComparable<SortItem>
                 if (obj.transform.localPosition.y < item.obj.transform.localPosition.y)
                     return -1;
                 else
-                    return 1;
+                    return obj.transform.localPosition.y == item.obj.transform.localPosition.y ? 0 : 1;
             case SortDirect.TopToBottm:
                 if (obj.transform.localPosition.y > item.obj.transform.localPosition.y)
                     return -1;
                 else
-                    return 1;
+                    return obj.transform.localPosition.y == item.obj.transform.localPosition.y ? 0 : 1;
             case SortDirect.LeftToRight:
                 if (obj.transform.localPosition.x < item.obj.transform.localPosition.x)
                     return -1;
                 else
-                    return 1;
+                    return obj.transform.localPosition.x == item.obj.transform.localPosition.x ? 0 : 1;
             case SortDirect.RightToLeft:
                 if (obj.transform.localPosition.x > item.obj.transform.localPosition.x)
                     return -1;
                 else
-                    return 1;
+                    return obj.transform.localPosition.x == item.obj.transform.localPosition.x ? 0 : 1;
             default:
                 break;
         }

@@ -13,20 +13,27 @@ public class RotateTests : Scene
     }
 
     [Fact]
-    public void RotateAnimaTurnsByRotateAngle()
+    public void RotateAnimaTurnsByRotateAngleAndTheOutroTurnsBackTheSameWay()
     {
         var rotate = Make<LTRotateAnima>(r =>
         {
             r.rotateAngle = 90;
-            r.startSpeed = 180;
+            r.accelerate = 360;
         });
 
         rotate.startIntro();
         Frames(1, 0.1f);
-        Near(18, Angle(rotate, Vector3.forward));
-        Frames(5, 0.1f);
+        Near(3.6f, Angle(rotate, Vector3.forward));
+        Frames(6, 0.1f);
         Assert.Equal(SHOW, rotate.mStatus);
         Near(90, Angle(rotate, Vector3.forward));
+
+        rotate.startOutro();
+        Frames(1, 0.1f);
+        Near(-3.6f, Angle(rotate, Vector3.forward));
+        Frames(6, 0.1f);
+        Assert.Equal(HIDE, rotate.mStatus);
+        Near(-90, Angle(rotate, Vector3.forward));
     }
 
     [Fact]
@@ -52,17 +59,18 @@ public class RotateTests : Scene
         Assert.Equal(SHOW, card.mStatus);
         Near(90, angles[0]);
         Near(180, angles[1]);
+
+        card.startOutro();
+        Frames(3, 0.1f);
+        Near(-90, Angle(card, Vector3.forward));
+        Frames(3, 0.1f);
+        Assert.Equal(HIDE, card.mStatus);
     }
 
     [Fact]
     public void RotateRevertAnimaSwingsAndStopsBackPastStartAngleUnlessLooping()
     {
-        LTRotateRevertAnima Swing(bool loop) => Make<LTRotateRevertAnima>(r =>
-        {
-            r.startSpeed = 100;
-            r.accelerate = 0;
-            r.loop = loop;
-        });
+        LTRotateRevertAnima Swing(bool loop) => Make<LTRotateRevertAnima>(r => r.loop = loop);
         var once = Swing(false);
         var looping = Swing(true);
         once.startIntro();
@@ -130,6 +138,10 @@ public class RotateTests : Scene
         Assert.NotEqual(90, Angle(gui, Vector3.forward), 1);
         Frames(10, 0.1f);
         Near(90, Angle(gui, Vector3.forward));
+
+        gui.RotateTo(45);
+        Frames(10, 0.1f);
+        Near(45, Angle(gui, Vector3.forward));
 
         gui.RotateFree();
         Frames(1, 0.1f);

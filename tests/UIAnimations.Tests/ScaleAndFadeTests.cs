@@ -107,15 +107,15 @@ public class ScaleAndFadeTests : Scene
 
         fade.startIntro();
         Frames(1, 0.1f);
-        Near(0.2f, graphic.color.a);
+        Near(0.2f, graphic.canvasRenderer.GetAlpha());
         Frames(5, 0.1f);
         Assert.Equal(SHOW, fade.mStatus);
-        Assert.Equal(1, graphic.color.a);
+        Assert.Equal(1, graphic.canvasRenderer.GetAlpha());
 
         fade.startOutro();
         Frames(6, 0.1f);
         Assert.Equal(HIDE, fade.mStatus);
-        Assert.Equal(0, graphic.color.a);
+        Assert.Equal(0, graphic.canvasRenderer.GetAlpha());
 
         fade.revert = true;
         fade.startIntro();
@@ -123,10 +123,18 @@ public class ScaleAndFadeTests : Scene
         for (int i = 0; i < 30; i++)
         {
             Frames(1, 0.1f);
-            if (graphic.color.a == 0 || graphic.color.a == 1) ends.Add(graphic.color.a);
+            if (graphic.canvasRenderer.GetAlpha() == 0 || graphic.canvasRenderer.GetAlpha() == 1) ends.Add(graphic.canvasRenderer.GetAlpha());
         }
         Assert.Equal(new float[] { 1, 0, 1, 0 }, ends.GetRange(0, 4));
         Assert.Contains(fade.mStatus, new[] { INTRO, OUTRO });
+
+        var speedingUp = Faded<LTAlphaAnima>(a => { a.startSpeed = 0; a.accelerate = 2; });
+        speedingUp.startIntro();
+        Frames(10, 0.1f);
+        speedingUp.startOutro();
+        Frames(12, 0.1f);
+        Assert.Equal(HIDE, speedingUp.mStatus);
+        Assert.Equal(0, speedingUp.GetComponent<Graphic>().canvasRenderer.GetAlpha());
     }
 
     [Theory]
@@ -149,6 +157,6 @@ public class ScaleAndFadeTests : Scene
         Frames(100, 0.05f);
         Assert.Equal(starts, started);
         Assert.Equal(rest, flicker.mStatus);
-        Assert.Equal(alpha, flicker.GetComponent<Graphic>().color.a);
+        Assert.Equal(alpha, flicker.GetComponent<Graphic>().canvasRenderer.GetAlpha());
     }
 }

@@ -54,6 +54,7 @@ public class SlideTests : Scene
             s.accelerate = 2000;
             s.boundIntro = true;
             s.boundFactory = -0.5f;
+            s.startOnEnable = true;
         });
 
         slide.startIntro();
@@ -69,6 +70,12 @@ public class SlideTests : Scene
         Assert.Equal(SHOW, slide.mStatus);
         Assert.InRange(leastAfter, 60, 80);
         Assert.Equal(new Vector3(100, 0, 0), slide.transform.localPosition);
+
+        Frames(1);
+        slide.startOutro();
+        Frames(30);
+        Assert.Equal(HIDE, slide.mStatus);
+        Assert.Equal(Vector3.zero, slide.transform.localPosition);
     }
 
     [Fact]
@@ -86,13 +93,14 @@ public class SlideTests : Scene
         Assert.Equal(SHOW, slide.mStatus);
         Assert.Equal(new Vector3(2, 2, 2), slide.transform.localScale);
 
-        slide.revertProgress = 0.5f;
+        slide.revertProgress = 0.3f;
         slide.startOutro();
         float least = 2;
         for (int i = 0; i < 11; i++)
         {
             Frames(1, 0.1f);
             least = Mathf.Min(least, slide.transform.localScale.x);
+            if (i == 5) Near(1 + 2 / 7f, slide.transform.localScale.x);
         }
         Assert.Equal(HIDE, slide.mStatus);
         Assert.Equal(Vector3.zero, slide.transform.localPosition);

@@ -21,6 +21,7 @@ public class SortAndTouchTests : Scene
         var items = new List<SortItem> { Item("a", 0, 20), Item("b", 30, 0), Item("c", 10, 40) };
         items.Sort();
         Assert.Equal(order, string.Join(" ", items.Select(i => i.obj.name)));
+        Assert.Equal(0, items[0].CompareTo(items[0]));
     }
 
     readonly List<bool> calls = new List<bool>();
