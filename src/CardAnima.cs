@@ -8,8 +8,8 @@ public class CardAnima : LTAnimation {
 	public float startSpeed;
 	public float accelerate;
 
-    private bool temp = false;
-    private float tempAngle = 0;
+    private bool halfReached = false;
+    private float absAngle = 0;
 
 	private float mDeltaTime;
 
@@ -33,24 +33,24 @@ public class CardAnima : LTAnimation {
 		mCurSpeed += (mStatus == AnimaStatus.OUTRO ? -accelerate : accelerate) * mDeltaTime;
 		mCurAngle += mCurSpeed * mDeltaTime;
 
-        tempAngle = Mathf.Abs(mCurAngle);
+        absAngle = Mathf.Abs(mCurAngle);
 
-        if (tempAngle > rotateAngle)
+        if (absAngle > rotateAngle)
         {
             mCurAngle = Mathf.Sign(mCurAngle) * rotateAngle;
             if (mHalfEvent != null) {
                 mHalfEvent(2);
             }
         }
-        if (!temp)
+        if (!halfReached)
         {
-            if (tempAngle >= rotateAngle / 2)
+            if (absAngle >= rotateAngle / 2)
             {
                 mCurAngle = Mathf.Sign(mCurAngle) * rotateAngle / 2;
                 if (mHalfEvent != null) {
                     mHalfEvent(1);
                 }
-                temp = true;
+                halfReached = true;
             }
         }
         target.transform.localEulerAngles = mCurAngle * direct;
@@ -73,7 +73,7 @@ public class CardAnima : LTAnimation {
         }else if(mStatus == AnimaStatus.OUTRO){
 			mCurSpeed = -startSpeed;
 		}
-        temp = false;
+        halfReached = false;
 		mCurAngle = 0;
     }
 

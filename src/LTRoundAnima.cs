@@ -29,8 +29,8 @@ public class LTRoundAnima : LTAnimation
     private Vector3 mCurPos;
     private float mCurRadio;
 
-    private float tempX;
-    private float tempY;
+    private float posX;
+    private float posY;
 
     float AngleToRadio = Mathf.PI / 180;
 
@@ -38,21 +38,21 @@ public class LTRoundAnima : LTAnimation
     {
         if (useTag)
         {
-            var tempP1 = tag1 != null ? tag1.transform.localPosition : Vector3.zero;
-            var tempP2 = tag2 != null ? tag2.transform.localPosition : Vector3.zero;
+            var pos1 = tag1 != null ? tag1.transform.localPosition : Vector3.zero;
+            var pos2 = tag2 != null ? tag2.transform.localPosition : Vector3.zero;
 
             if (tag1 == null)
             {
-                tempP1 = tempP2;
+                pos1 = pos2;
             }
 
             if (tag2 == null)
             {
-                tempP2 = tempP1;
+                pos2 = pos1;
             }
 
-            origon = new Vector2((tempP1.x + tempP2.x) / 2, (tempP1.y + tempP2.y) / 2);
-            radio = Mathf.Sqrt((tempP1.x - tempP2.x) * (tempP1.x - tempP2.x) + (tempP1.y - tempP2.y) * (tempP1.y - tempP2.y)) / 2;
+            origon = new Vector2((pos1.x + pos2.x) / 2, (pos1.y + pos2.y) / 2);
+            radio = Mathf.Sqrt((pos1.x - pos2.x) * (pos1.x - pos2.x) + (pos1.y - pos2.y) * (pos1.y - pos2.y)) / 2;
         }
     }
 
@@ -129,14 +129,14 @@ public class LTRoundAnima : LTAnimation
             }
         }
 
-        var temp = mDeltaTime * mCurSpeed;
-        rotatedAngle += temp;
+        var stepAngle = mDeltaTime * mCurSpeed;
+        rotatedAngle += stepAngle;
 
         if (mStatus == AnimaStatus.INTRO)
         {
             if (isClockwise)
             {
-                mCurAngle += -1 * temp;
+                mCurAngle += -1 * stepAngle;
                 if (rotatedAngle > angleCount)
                 {
                     mCurAngle = startAngle - angleCount;
@@ -144,7 +144,7 @@ public class LTRoundAnima : LTAnimation
             }
             else
             {
-                mCurAngle += temp;
+                mCurAngle += stepAngle;
                 if (rotatedAngle > angleCount)
                 {
                     mCurAngle = angleCount + startAngle;
@@ -155,11 +155,11 @@ public class LTRoundAnima : LTAnimation
         {
             if (isClockwise)
             {
-                mCurAngle += temp;
+                mCurAngle += stepAngle;
             }
             else
             {
-                mCurAngle += -1 * temp;
+                mCurAngle += -1 * stepAngle;
             }
 
             if (rotatedAngle > angleCount)
@@ -168,15 +168,15 @@ public class LTRoundAnima : LTAnimation
             }
         }
 
-        tempX = mCurRadio * Mathf.Cos(mCurAngle * AngleToRadio) * xRate;
-        tempY = mCurRadio * Mathf.Sin(mCurAngle * AngleToRadio) * yRate;
+        posX = mCurRadio * Mathf.Cos(mCurAngle * AngleToRadio) * xRate;
+        posY = mCurRadio * Mathf.Sin(mCurAngle * AngleToRadio) * yRate;
 
-        tempX += origon.x;
-        tempY += origon.y;
+        posX += origon.x;
+        posY += origon.y;
 
         mCurPos = target.transform.localPosition;
-        mCurPos.x = tempX;
-        mCurPos.y = tempY;
+        mCurPos.x = posX;
+        mCurPos.y = posY;
         target.transform.localPosition = mCurPos;
     }
 

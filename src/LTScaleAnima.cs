@@ -75,9 +75,9 @@ public class LTScaleAnima : LTAnimation
             mCurSpeed *= ( 1+ accelerate);
             mCurScale = target.transform.localScale + direct * mCurSpeed;
 
-            float tt = (mCurScale - destScale).sqrMagnitude;
+            float sqrLeft = (mCurScale - destScale).sqrMagnitude;
 
-            if (tt <= limit || (destScale - oriScale).sqrMagnitude <= (mCurScale - oriScale).sqrMagnitude)
+            if (sqrLeft <= limit || (destScale - oriScale).sqrMagnitude <= (mCurScale - oriScale).sqrMagnitude)
             {
                 target.transform.localScale = destScale;
                 stop();

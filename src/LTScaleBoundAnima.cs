@@ -33,7 +33,7 @@ public class LTScaleBoundAnima : LTAnimation
     private int power;
 	
 	private float limit;
-    private float limit2;
+    private float boundLimit;
 
 	public void init(Vector3 startScale, Vector3 endScale, float startSpeed, float accelerate)
 	{
@@ -82,7 +82,7 @@ public class LTScaleBoundAnima : LTAnimation
 		target.transform.localScale = oriScale;
 		
 		limit = (this.destScale - this.oriScale).sqrMagnitude / limitRate;
-        limit2 = (this.destScale * (1 - this.BounceFactor)).sqrMagnitude / this.boundLimitRate;
+        boundLimit = (this.destScale * (1 - this.BounceFactor)).sqrMagnitude / this.boundLimitRate;
     }
 
     protected override void onAnimationEnd()
@@ -129,15 +129,15 @@ public class LTScaleBoundAnima : LTAnimation
             mCurSpeed *= (1 + accelerate);
             mCurScale = target.transform.localScale + direct * mCurSpeed;
 
-            float tt = (this.mCurScale - this.destScale).sqrMagnitude;
+            float sqrLeft = (this.mCurScale - this.destScale).sqrMagnitude;
 
-            if (tt <= limit || (destScale - oriScale).sqrMagnitude <= (this.mCurScale - oriScale).sqrMagnitude)
+            if (sqrLeft <= limit || (destScale - oriScale).sqrMagnitude <= (this.mCurScale - oriScale).sqrMagnitude)
             {
                 target.transform.localScale = destScale;
 
                 if (this.mStatus == AnimaStatus.INTRO)
                 {
-                    if (this.bounding && (this.destScale - this.endScale).sqrMagnitude <= this.limit2)
+                    if (this.bounding && (this.destScale - this.endScale).sqrMagnitude <= this.boundLimit)
                     { 
                         stop();
                     }
@@ -151,7 +151,7 @@ public class LTScaleBoundAnima : LTAnimation
                 {
                     if (this.bounding)
                     {
-                        if ((this.destScale - this.endScale).sqrMagnitude <= this.limit2)
+                        if ((this.destScale - this.endScale).sqrMagnitude <= this.boundLimit)
                         { 
                             this.bounding = false;
                             this.oriScale = this.endScale;

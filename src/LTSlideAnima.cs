@@ -66,8 +66,8 @@ public class LTSlideAnima : LTAnimation
 		{
             mCurSpeed *= (1 + accelerate);
             mCurPos = target.transform.localPosition + direct * mCurSpeed;
-            float tt = (mCurPos - oriPos).sqrMagnitude;
-            if (tt >= distance)
+            float sqrMoved = (mCurPos - oriPos).sqrMagnitude;
+            if (sqrMoved >= distance)
 			{
 				target.transform.localPosition = destPos;
 				stop();

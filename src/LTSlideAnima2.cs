@@ -84,8 +84,8 @@ public class LTSlideAnima2 : LTAnimation
                     break;
             }
 
-            float tt = (mCurPos - oriPos).sqrMagnitude;
-            if (tt >= distance)
+            float sqrMoved = (mCurPos - oriPos).sqrMagnitude;
+            if (sqrMoved >= distance)
             {
                 this.mTrans.localPosition = destPos;
                 stop();

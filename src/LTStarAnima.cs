@@ -18,7 +18,7 @@ public class LTStarAnima : LTAnimation
 
 	protected Vector3 direct;
 
-	private Vector3 tmpScale;
+	private Vector3 nextScale;
 
 	private float distance;
 
@@ -43,9 +43,9 @@ public class LTStarAnima : LTAnimation
 	{
 		mCurSpeed += accelerate * deltaTime;
 		mCurScale = mTrans.localScale;
-		tmpScale = mCurScale + direct * mCurSpeed * deltaTime;
+		nextScale = mCurScale + direct * mCurSpeed * deltaTime;
 
-		if (distance <= (tmpScale - oriScale).magnitude)
+		if (distance <= (nextScale - oriScale).magnitude)
 		{
             mTrans.localScale = mCurScale;
             mCurScale = destScale;
@@ -53,7 +53,7 @@ public class LTStarAnima : LTAnimation
 		}
 		else
 		{
-			mCurScale = tmpScale;
+			mCurScale = nextScale;
 		}
 		mTrans.localScale = mCurScale;
 	}

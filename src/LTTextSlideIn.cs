@@ -52,9 +52,9 @@ public class LTTextSlideIn : MonoBehaviour
 
 
     //总经历
-    private Vector3 different;
+    private Vector3 difference;
     private float startTime;
-    private float deltaTime;
+    private float elapsedTime;
     //加速度
     private float slideAcceleration;
 
@@ -157,7 +157,7 @@ public class LTTextSlideIn : MonoBehaviour
     {
         speed = startSpeed;
         startTime = timeToStart;
-        deltaTime = 0.0f;
+        elapsedTime = 0.0f;
         destPos = endPos;
         oriPos = startPos;
         destAlpha = endAlpha;
@@ -176,29 +176,29 @@ public class LTTextSlideIn : MonoBehaviour
             return;
         }
 
-        deltaTime += deltaT;
+        elapsedTime += deltaT;
         Vector3 pos;
         float alpha;
-        float scale;
+        float progress;
         if (mSlideMode == SLIDEMODE.TIME)
         {
             // Speed grows by slideAcceleration each second, from startSpeed to maxSpeed at
             // timeCount.
             speed = speed + slideAcceleration * deltaT;
-            scale = speed * deltaTime / timeCount;
+            progress = speed * elapsedTime / timeCount;
         }
         else
         {
             // Progress is the distance travelled over the whole distance. With the numbers above,
-            // t = 1 gives 20 + 15 = 35, so scale is 0.35.
-            float moved = startSpeed * deltaTime + slideAcceleration * Mathf.Pow(deltaTime, 2) / 2;
-            scale = moved / distance;
+            // t = 1 gives 20 + 15 = 35, so progress is 0.35.
+            float moved = startSpeed * elapsedTime + slideAcceleration * Mathf.Pow(elapsedTime, 2) / 2;
+            progress = moved / distance;
         }
 
-        pos = Vector3.Lerp(oriPos, destPos, scale);
-        alpha = Mathf.Lerp(oriAlpha, destAlpha, scale);
+        pos = Vector3.Lerp(oriPos, destPos, progress);
+        alpha = Mathf.Lerp(oriAlpha, destAlpha, progress);
 
-        if (Mathf.Abs(scale) >= 1f)
+        if (Mathf.Abs(progress) >= 1f)
         {
             transform.localPosition = destPos;
             if (widget != null)
@@ -233,13 +233,13 @@ public class LTTextSlideIn : MonoBehaviour
     {
         enabled = true;
         mStatus = STATUS.Intro;
-        deltaTime = 0.0f;
+        elapsedTime = 0.0f;
         destPos = endPos;
         destAlpha = endAlpha;
         oriPos = startPos;
         oriAlpha = startAlpha;
         speed = startSpeed;
-        different = destPos - oriPos;
+        difference = destPos - oriPos;
         transform.localPosition = oriPos;
         if (widget != null)
         {
@@ -251,14 +251,14 @@ public class LTTextSlideIn : MonoBehaviour
     {
         enabled = true;
         mStatus = STATUS.Outro;
-        deltaTime = 0.0f;
+        elapsedTime = 0.0f;
         destPos = startPos;
         destAlpha = startAlpha;
         oriPos = endPos;
         oriAlpha = endAlpha;
 
         speed = startSpeed;
-        different = destPos - oriPos;
+        difference = destPos - oriPos;
         transform.localPosition = oriPos;
         if (widget != null)
         {

@@ -11,7 +11,7 @@ public delegate void OnSliderEvent(bool left);
 public class TouchListener : MonoBehaviour
 {
 
-    private Vector2 mouse = Vector2.zero;
+    private Vector2 touchStart = Vector2.zero;
     private Vector2 mouseUp = Vector2.up;
     public OnSliderEvent mOnSliderListener = null;
     private bool activeT = false;
@@ -64,7 +64,7 @@ public class TouchListener : MonoBehaviour
         // detection is armed again and the start point is forgotten.
         if (touchCount == 0 || lockPos)
         {
-            mouse = Vector2.zero;
+            touchStart = Vector2.zero;
             activeT = true;
             startTouch = false;
             lockPos = false;
@@ -86,17 +86,17 @@ public class TouchListener : MonoBehaviour
                     return;
                 }
             }
-            if (mouse != Vector2.zero)
+            if (touchStart != Vector2.zero)
             {
-                Vector2 _mouse = theTouch.position;
+                Vector2 touchPos = theTouch.position;
                 // The dot product with up is the cosine of the angle from vertical, so keeping it
                 // within ±0.6 accepts drags within about 37° of horizontal.
-                float angle = Vector2.Dot(mouseUp, (_mouse - mouse).normalized);
-                if (angle > -angleValue && angle < angleValue)
+                float cosToUp = Vector2.Dot(mouseUp, (touchPos - touchStart).normalized);
+                if (cosToUp > -angleValue && cosToUp < angleValue)
                 {
                     // A drag of at least length (20) pixels fires once, and activeT then stays
                     // false until every finger lifts.
-                    if (mouse.x - _mouse.x >= length)
+                    if (touchStart.x - touchPos.x >= length)
                     {
                         if (mOnSliderListener != null)
                         {
@@ -105,7 +105,7 @@ public class TouchListener : MonoBehaviour
                         activeT = false;
                         return;
                     }
-                    else if (_mouse.x - mouse.x >= length)
+                    else if (touchPos.x - touchStart.x >= length)
                     {
                         if (mOnSliderListener != null)
                         {
@@ -120,7 +120,7 @@ public class TouchListener : MonoBehaviour
             {
                 // The first tracked frame only stores the start point, and Vector2.zero marks it
                 // as not yet set.
-                mouse = theTouch.position;
+                touchStart = theTouch.position;
             }
         }
     }
