@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CardAnima : LTAnimation {
 
-    public Vector3 direct = new Vector3(0, 0, 1);
+    public Vector3 direct = Vector3.forward;
 
 	public float rotateAngle;
 	public float startSpeed;

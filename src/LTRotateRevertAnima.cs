@@ -12,7 +12,7 @@ public class LTRotateRevertAnima : LTAnimation
     /// </summary>
 	public bool loop = false;
 
-	public Vector3 direct = new Vector3(0,0,1);
+	public Vector3 direct = Vector3.forward;
 	public float startSpeed = 50;
 	
 	public float accelerate = 100;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LTRoundAnima : LTAnimation
 {
-    public Vector2 origon = Vector3.zero;
+    public Vector2 origon = Vector2.zero;
     public float radio = 1;
     public float rotateSpeed = 100;
     public float angleCount = 360;
@@ -31,8 +31,6 @@ public class LTRoundAnima : LTAnimation
 
     private float posX;
     private float posY;
-
-    float AngleToRadio = Mathf.PI / 180;
 
     public override void onAwake()
     {
@@ -168,8 +166,8 @@ public class LTRoundAnima : LTAnimation
             }
         }
 
-        posX = mCurRadio * Mathf.Cos(mCurAngle * AngleToRadio) * xRate;
-        posY = mCurRadio * Mathf.Sin(mCurAngle * AngleToRadio) * yRate;
+        posX = mCurRadio * Mathf.Cos(mCurAngle * Mathf.Deg2Rad) * xRate;
+        posY = mCurRadio * Mathf.Sin(mCurAngle * Mathf.Deg2Rad) * yRate;
 
         posX += origon.x;
         posY += origon.y;

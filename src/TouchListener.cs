@@ -12,7 +12,6 @@ public class TouchListener : MonoBehaviour
 {
 
     private Vector2 touchStart = Vector2.zero;
-    private Vector2 mouseUp = Vector2.up;
     public OnSliderEvent mOnSliderListener = null;
     private bool activeT = false;
     private float angleValue = 0.6f;
@@ -91,7 +90,7 @@ public class TouchListener : MonoBehaviour
                 Vector2 touchPos = theTouch.position;
                 // The dot product with up is the cosine of the angle from vertical, so keeping it
                 // within ±0.6 accepts drags within about 37° of horizontal.
-                float cosToUp = Vector2.Dot(mouseUp, (touchPos - touchStart).normalized);
+                float cosToUp = Vector2.Dot(Vector2.up, (touchPos - touchStart).normalized);
                 if (cosToUp > -angleValue && cosToUp < angleValue)
                 {
                     // A drag of at least length (20) pixels fires once, and activeT then stays
